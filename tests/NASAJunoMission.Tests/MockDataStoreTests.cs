@@ -29,4 +29,10 @@ public class MockDataStoreTests
 
         Assert.Empty(missing);
     }
+
+    [Fact]
+    public void CreditsShowTheCopyrightSignAsAPlainSign()
+    {
+        Assert.DoesNotContain(store.GetItems(), item => item.PictureCredits.Contains('Â'));
+    }
 }
