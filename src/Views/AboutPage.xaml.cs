@@ -10,7 +10,6 @@ public partial class AboutPage : ContentPage
     const string uriStringRateApp = "https://play.google.com/store/apps/details?id=com.example.NASAJunoMission";
     const string uriStringMoreApps = "https://play.google.com/store/apps/dev?id=DEVELOPER_ID";
 
-    #pragma warning restore CS8618
     /// <summary>
     /// InitializeComponent wires the XAML Clicked handlers to these methods.
     /// </summary>

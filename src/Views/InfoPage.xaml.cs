@@ -9,7 +9,6 @@ public partial class InfoPage : ContentPage
     /// </summary>
     public const string uriStringDetails = "https://en.wikipedia.org/wiki/Juno_(spacecraft)";
 
-    #pragma warning restore CS8618
     public InfoPage()
 	{
 		InitializeComponent();

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using NASAJunoMission.Models;
-using NASAJunoMission.ViewModels;
 
 namespace NASAJunoMission.Views;
 
