@@ -12,7 +12,7 @@ public partial class ItemImagePage : ContentPage, IQueryAttributable
         InitializeComponent();
         // Binding only the container to the page lets the image resolve Item.PictureFileName,
         // while the page's own Title binding keeps its separate context.
-        ItemStackLayoutInImagePage.BindingContext = this;
+        ItemContentViewInImagePage.BindingContext = this;
     }
 
     public void ApplyQueryAttributes(IDictionary<string, object> query)
